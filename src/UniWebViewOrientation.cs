@@ -1,0 +1,7 @@
+/// <summary>
+/// Screen orientation choices for a web view.
+/// </summary>
+public enum UniWebViewOrientation {
+	Portrait,
+	LandScape,
+}
