@@ -47,7 +47,7 @@ public class test : MonoBehaviour {
 	void gotoLevel(int num)
 	{
 		curLevel=num;
-		curlength=gameArr[curLevel];
+		curlength=this.gameArr[curLevel];
 			// There must be at least curlength scene objects tagged "p4", "p6" and so on. This
 			// local hides the field of the same name.
 			GameObject[] gameArr=GameObject.FindGameObjectsWithTag("p"+curlength);
