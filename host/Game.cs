@@ -13,6 +13,9 @@ public class Game
 	public Game()
 	{
 		Engine.quit = false;
+		Input.touch = null;
+		Input.key = KeyCode.None;
+		Input.acceleration = Vector3.zero;
 		Engine.buildScene = Scenes.Build;
 		Engine.LoadScene(0);
 		Engine.Step();

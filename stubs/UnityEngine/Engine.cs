@@ -180,6 +180,8 @@ namespace UnityEngine
 
 		public static void LoadScene(object level)
 		{
+			pendingLevel = null;
+			destroyQueue.Clear();
 			foreach (GameObject go in objects.ToArray())
 				Remove(go);
 			building = true;
@@ -189,8 +191,10 @@ namespace UnityEngine
 
 		static void Remove(Object o)
 		{
+			if (o.destroyed)
+				return;
 			GameObject go = o as GameObject;
-			if (go == null)
+			if ((object)go == null)
 			{
 				Component c = (Component)o;
 				c.destroyed = true;

@@ -59,7 +59,14 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public bool isPlaying;
+		public bool playOnAwake;
 		float delay = -1;
+
+		void Awake()
+		{
+			if (playOnAwake)
+				Play();
+		}
 
 		public void Play()
 		{
