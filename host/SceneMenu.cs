@@ -10,8 +10,7 @@ public static partial class Scenes
 	static void Menu()
 	{
 		for (int area = 1; area <= 4; area++)
-			Obj("BigShip" + area, null, (area - 1) * AreaWidth, 3);
-		Obj("BigShip1").AddComponent<Ship2Edle>().typeValue = 1;
+			Obj("BigShip" + area, null, (area - 1) * AreaWidth, 3).AddComponent<Ship2Edle>().typeValue = area == 1 ? 1 : 0;
 		GameObject[] areas = new GameObject[4];
 		for (int area = 1; area <= 4; area++)
 			areas[area - 1] = Area(area);
