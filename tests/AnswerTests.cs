@@ -165,10 +165,4 @@ public class AnswerTests
 		Assert.Contains("[scene] mainScene", player.Do("wait 2"));
 	}
 
-	[Fact]
-	public void BackKeyReturnsToTheMenu()
-	{
-		Player player = Level(1);
-		Assert.Contains("[scene] mainScene", player.Do("back"));
-	}
 }

@@ -113,13 +113,6 @@ public class ChoiceTests
 	}
 
 	[Fact]
-	public void BackKeyReturnsToTheMenu()
-	{
-		Player player = Level(1);
-		Assert.Contains("[scene] mainScene", player.Do("wait 1", "back"));
-	}
-
-	[Fact]
 	public void TheUfoTakesTheCharactersSprite()
 	{
 		Player player = Level(1);

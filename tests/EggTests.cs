@@ -109,13 +109,6 @@ public class EggTests
 	}
 
 	[Fact]
-	public void BackKeyReturnsToTheMenu()
-	{
-		Player player = Level(1);
-		Assert.Contains("[scene] mainScene", player.Do("wait 1", "back"));
-	}
-
-	[Fact]
 	public void LettersBackgroundAndExplosions()
 	{
 		Player player = Level(1);

@@ -22,8 +22,6 @@ public class ParentTests
 		Assert.Contains("depth 1", player.Show("Btn1"));
 		Assert.Contains("depth 2", player.Show("Btn2"));
 		Assert.Contains("[scene] mainScene", player.Do("tap BackBtn"));
-		player = Page();
-		Assert.Contains("[scene] mainScene", player.Do("back"));
 	}
 
 	[Fact]

@@ -135,12 +135,10 @@ public class RowTests
 	}
 
 	[Fact]
-	public void BackButtonAndBackKeyReturnToTheMenu()
+	public void BackButtonReturnsToTheMenu()
 	{
 		Player player = Level(1);
 		Assert.Contains("[scene] mainScene", player.Do("wait 1", "tap BackBtn"));
-		player = Level(1);
-		Assert.Contains("[scene] mainScene", player.Do("wait 1", "back"));
 	}
 
 	[Fact]

@@ -9,4 +9,18 @@ public class StartTests
 		string shown = player.Do();
 		Assert.Contains("[movie] loading.mov\n[scene] mainScene", shown);
 	}
+
+	[Theory]
+	[InlineData("1")]
+	[InlineData("2")]
+	[InlineData("choice")]
+	[InlineData("4")]
+	[InlineData("parent")]
+	public void BackKeyInALevelReturnsToTheMenu(string scene)
+	{
+		Player player = new Player();
+		DataBase.shareData().SetStageValue(1);
+		player.Do("load " + scene, "wait 1");
+		Assert.Contains("[scene] mainScene", player.Do("back"));
+	}
 }

@@ -57,7 +57,6 @@ public static class NGUITools
 		go.transform.localPosition = Vector3.zero;
 		go.transform.localRotation = Quaternion.identity;
 		go.transform.localScale = Vector3.one;
-		go.layer = parent.layer;
 		return go;
 	}
 }

@@ -222,10 +222,6 @@ namespace UnityEngine
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass()
-		{
-		}
-
 		public AndroidJavaClass(string className)
 		{
 		}

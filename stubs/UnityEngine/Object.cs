@@ -61,11 +61,6 @@ namespace UnityEngine
 		internal bool activeSelf = true;
 		internal bool prefab;
 		public string tag = "Untagged";
-		public int layer;
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -182,11 +177,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			return gameObject.GetComponentInChildren<T>();
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			gameObject.SendMessage(methodName, value);
 		}
 
 		// What `show` prints of this part; null for a script, whose public fields are printed instead.

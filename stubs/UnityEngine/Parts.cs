@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		float? fixedAspect;
 
@@ -140,11 +139,9 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, name = texture.name };
+			return new Sprite { name = texture.name };
 		}
 	}
 
@@ -163,13 +160,12 @@ namespace UnityEngine
 	public class Rigidbody2D : Behaviour
 	{
 		public bool isKinematic;
-		public float mass = 1;
 		public Vector2 velocity;
 
 		public void AddForce(Vector2 force)
 		{
 			if (!isKinematic)
-				velocity = velocity + force * (Time.deltaTime / mass);
+				velocity = velocity + force * Time.deltaTime;
 		}
 
 		void Update()
