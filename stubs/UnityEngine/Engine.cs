@@ -30,7 +30,7 @@ namespace UnityEngine
 		internal static List<Object> destroyQueue = new List<Object>();
 		internal static object pendingLevel;
 		public static bool quit;
-		public static bool building;
+		internal static bool building;
 		public static TextWriter output = Console.Out;
 		// The host builds the scene named or numbered and returns its name.
 		public static Func<object, string> buildScene;
@@ -54,11 +54,11 @@ namespace UnityEngine
 		}
 
 		// Calls a method by name as Unity does; an exception is printed and the frame goes on.
-		internal static bool Call(Component c, string method, object arg = null, bool hasArg = false)
+		internal static void Call(Component c, string method, object arg = null, bool hasArg = false)
 		{
 			MethodInfo m = Find(c.GetType(), method);
 			if (m == null)
-				return false;
+				return;
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { hasArg ? arg : null };
 			try
 			{
@@ -70,7 +70,6 @@ namespace UnityEngine
 			{
 				Print("[exception] " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + c.GetType().Name + "." + method);
 			}
-			return true;
 		}
 
 		internal static void Send(GameObject go, string method, object arg, bool hasArg)
