@@ -5,14 +5,6 @@ using Xunit;
 
 public class AnswerTests
 {
-	static Player Level(int stage, params string[] prefs)
-	{
-		Player player = new Player(stage, prefs);
-		DataBase.shareData().SetStageValue(stage);
-		player.Do("load 4", "wait 0.1");
-		return player;
-	}
-
 	// The picture number of the question on gobj_i.
 	static int Question(Player player, int i)
 	{
@@ -33,7 +25,8 @@ public class AnswerTests
 	[Fact]
 	public void TheRoundSetsQuestionsAndShuffledAnswersPageByPage()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("4", 1);
+		player.Do("wait 0.1");
 		int[] questions = Enumerable.Range(0, 6).Select(i => Question(player, i)).ToArray();
 		Assert.Equal(6, questions.Distinct().Count());
 		for (int i = 0; i < 6; i++)
@@ -59,14 +52,16 @@ public class AnswerTests
 	[InlineData(3, "TweenRotation [playing Loop]")]
 	public void AnswersStandPlainTurnedOrSpinningByStage(int stage, string look)
 	{
-		Player player = Level(stage);
+		Player player = Player.Level("4", stage);
+		player.Do("wait 0.1");
 		Assert.Contains(look, player.Show("gobj_ans0"));
 	}
 
 	[Fact]
 	public void AnAnswerDroppedOnItsQuestionStaysThere()
 	{
-		Player player = Level(3);
+		Player player = Player.Level("4", 3);
+		player.Do("wait 0.1");
 		int question = Question(player, 0);
 		string answer = AnswerTo(player, question);
 		Vector3 slot = player.Position(answer);
@@ -94,7 +89,8 @@ public class AnswerTests
 	[Fact]
 	public void DraggingTheBackgroundTurnsThePage()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("4", 1);
+		player.Do("wait 0.1");
 		player.Do("drag Background -20 0", "wait 0.5");
 		Assert.Equal(-960, player.Position("Background").x);
 		player.Do("drag Background -40 0", "wait 0.5");
@@ -111,7 +107,8 @@ public class AnswerTests
 	[Fact]
 	public void AMeteorCrossesThePageOnShow()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("4", 1);
+		player.Do("wait 0.1");
 		player.Do("wait 2");
 		player.Do("drag Background -40 0", "wait 4");
 		Assert.Contains("meteor1 shown", player.Show("meteor"));
@@ -126,7 +123,8 @@ public class AnswerTests
 	[InlineData(3, "Stage4=3", false)]
 	public void SixRightAnswersPlayTheEnding(int stage, string saved, bool unlocks)
 	{
-		Player player = Level(stage, saved);
+		Player player = Player.Level("4", stage, saved);
+		player.Do("wait 0.1");
 		for (int i = 0; i < 6; i++)
 		{
 			if (i == 3)

@@ -6,14 +6,6 @@ public class ChoiceTests
 {
 	static readonly string[] Movies = { "boygirl.mp4", "todonut.mp4", "girlgirl.mp4", "hudiejie.mp4", "boyboy.mp4", "passball.mp4" };
 
-	static Player Level(int stage, params string[] prefs)
-	{
-		Player player = new Player(stage, prefs);
-		DataBase.shareData().SetStageValue(stage);
-		player.Do("load choice");
-		return player;
-	}
-
 	static string Sprite(Player player, string name)
 	{
 		return Regex.Match(player.Show(name), @"sprite (\S+)").Groups[1].Value;
@@ -36,7 +28,7 @@ public class ChoiceTests
 	[Fact]
 	public void TheIntroPicksTheMovieCharacterAndGift()
 	{
-		Player player = Level(2);
+		Player player = Player.Level("choice", 2);
 		string intro = player.Do("wait 0.2");
 		int k = cc.curmovie;
 		Assert.Contains("[movie] " + Movies[2 * k], intro);
@@ -51,7 +43,7 @@ public class ChoiceTests
 	[Fact]
 	public void StageOneTakesOnePictureFromEachList()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("choice", 1);
 		player.Do("wait 1.7");
 		Assert.Equal(new[] { "feichaun", "huojian", "xingqiu" }, Pictures(player, 0).Select(p => Regex.Match(p, "^[a-z]+").Value).OrderBy(p => p));
 	}
@@ -59,7 +51,7 @@ public class ChoiceTests
 	[Fact]
 	public void ARightTileMovesOnToTheNextStage()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("choice", 1);
 		player.Do("wait 1.7");
 		string target = Sprite(player, "dianshi_show");
 		string right = Pick(player, 0, true);
@@ -77,7 +69,7 @@ public class ChoiceTests
 	[Fact]
 	public void AWrongTileFallsAndTheStageShowsAgain()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("choice", 1);
 		player.Do("wait 1.7");
 		string person = "character" + new[] { 0, 1, 0 }[cc.curmovie] + "(Clone)";
 		UnityEngine.Vector3 start = player.Position(person);
@@ -99,7 +91,7 @@ public class ChoiceTests
 	[InlineData(3, "Stage3=3", false)]
 	public void SixRightTilesEndTheRound(int stage, string saved, bool unlocks)
 	{
-		Player player = Level(stage, saved);
+		Player player = Player.Level("choice", stage, saved);
 		player.Do("wait 1.7");
 		string end = "";
 		for (int s = 0; s < 6; s++)
@@ -115,7 +107,7 @@ public class ChoiceTests
 	[Fact]
 	public void TheUfoTakesTheCharactersSprite()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("choice", 1);
 		player.Do("wait 0.1");
 		Assert.Equal(Sprite(player, "person"), Sprite(player, "UFO"));
 	}

@@ -5,14 +5,6 @@ using Xunit;
 
 public class EggTests
 {
-	static Player Level(int stage, params string[] prefs)
-	{
-		Player player = new Player(stage, prefs);
-		DataBase.shareData().SetStageValue(stage);
-		player.Do("load 1");
-		return player;
-	}
-
 	// The character of each egg in the round, in the order the host numbers them (egg(Clone)#1 first).
 	static int[] Characters(Player player)
 	{
@@ -43,7 +35,7 @@ public class EggTests
 	[InlineData(5, 10)]
 	public void ARoundLaysOutPairsOfCharactersByStage(int stage, int count)
 	{
-		Player player = Level(stage);
+		Player player = Player.Level("1", stage);
 		Assert.Contains("[audio] eggmusic2Audio", player.Do("wait 0.1"));
 		Assert.Contains("loop", player.Show("eggmusic2Audio"));
 		int[] eggs = Characters(player);
@@ -55,7 +47,7 @@ public class EggTests
 	[Fact]
 	public void StageFourSwapsOnePairOfEggs()
 	{
-		Player player = Level(4);
+		Player player = Player.Level("1", 4);
 		Assert.Contains("[audio] handmoveAudio", player.Do("wait 0.1"));
 		Vector3[] before = Enumerable.Range(1, 8).Select(i => player.Position("egg(Clone)#" + i)).ToArray();
 		Assert.Contains("[audio] eggchangpositionAudio", player.Do("wait 2.5"));
@@ -70,7 +62,7 @@ public class EggTests
 	[Fact]
 	public void OpeningEggsPairsTheSameCharacters()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("1", 1);
 		player.Do("wait 1");
 		int[] eggs = Characters(player);
 		Assert.DoesNotContain("eggopenAudio", player.Do("tap egg(Clone)#1"));
@@ -97,7 +89,7 @@ public class EggTests
 	[InlineData(6, 6, false)]
 	public void ThreeRoundsEndTheLevel(int stage, int saved, bool unlocks)
 	{
-		Player player = Level(stage, "Stage1=" + saved);
+		Player player = Player.Level("1", stage, "Stage1=" + saved);
 		ClearRound(player);
 		Assert.Equal(stage == 6 ? 10 : 4, Characters(player).Length);
 		ClearRound(player);
@@ -111,7 +103,7 @@ public class EggTests
 	[Fact]
 	public void LettersBackgroundAndExplosions()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("1", 1);
 		player.Do("wait 0.2");
 		string letters = player.Show("Letters");
 		Assert.Equal(3, Regex.Matches(letters, @"sprite [a-e] ").Count);

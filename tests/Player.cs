@@ -24,6 +24,15 @@ public class Player
 		game = new Game();
 	}
 
+	// A level loaded as a ship's tap loads it: DataBase holds the stage.
+	public static Player Level(string scene, int stage, params string[] prefs)
+	{
+		Player player = new Player(stage, prefs);
+		DataBase.shareData().SetStageValue(stage);
+		player.Do("load " + scene);
+		return player;
+	}
+
 	int read;
 
 	// Runs the commands and returns what was printed since the last call.

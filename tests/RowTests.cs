@@ -7,14 +7,6 @@ public class RowTests
 	static readonly string[] Heights = { "short", "mid", "tall" };
 	static readonly string[] Colours = { "purple", "red", "yellow" };
 
-	static Player Level(int stage, params string[] prefs)
-	{
-		Player player = new Player(stage, prefs);
-		DataBase.shareData().SetStageValue(stage);
-		player.Do("load 2");
-		return player;
-	}
-
 	static string Lit(Player player)
 	{
 		return Heights.Concat(Colours).FirstOrDefault(name => player.Show(name).Contains(" shown "));
@@ -43,7 +35,7 @@ public class RowTests
 	[InlineData(4, "ABCABC")]
 	public void ARowFollowsTheStagePattern(int stage, string pattern)
 	{
-		Player player = Level(stage);
+		Player player = Player.Level("2", stage);
 		player.Do("wait 1.5");
 		string[] names = Regex.Matches(player.Show("Panel"), @"  (\w+)\(Clone\)").Select(m => m.Groups[1].Value).ToArray();
 		Assert.Equal(6, names.Length);
@@ -62,7 +54,7 @@ public class RowTests
 	[Fact]
 	public void TheHintLightsTheChoicesThenPulsesTheButton()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("2", 1);
 		player.Do("wait 2.1");
 		Assert.Equal("red", Lit(player));
 		player.Do("wait 1");
@@ -80,7 +72,7 @@ public class RowTests
 	[Fact]
 	public void AWrongAnswerLightsTheLampForASecond()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("2", 1);
 		player.Do("wait 7");
 		Assert.Contains("[audio] WrongSound", Answer(player, false));
 		Assert.Contains("l1_display lamp_0002", player.Show("LightSprite"));
@@ -93,7 +85,7 @@ public class RowTests
 	[Fact]
 	public void ARightAnswerShowsItsPreviewAndLaysOutTheNextQuestion()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("2", 1);
 		player.Do("wait 7");
 		string first = player.Show("Panel");
 		Assert.Contains("[audio] RightSound", Answer(player));
@@ -114,7 +106,7 @@ public class RowTests
 	[InlineData(4, "Stage2=4", false)]
 	public void SixQuestionsEndTheStage(int stage, string saved, bool unlocks)
 	{
-		Player player = Level(stage, saved);
+		Player player = Player.Level("2", stage, saved);
 		player.Do("wait 7");
 		string end = "";
 		for (int question = 1; question <= 6; question++)
@@ -137,14 +129,14 @@ public class RowTests
 	[Fact]
 	public void BackButtonReturnsToTheMenu()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("2", 1);
 		Assert.Contains("[scene] mainScene", player.Do("wait 1", "tap BackBtn"));
 	}
 
 	[Fact]
 	public void BackgroundObjectsMoveAndReturn()
 	{
-		Player player = Level(1);
+		Player player = Player.Level("2", 1);
 		string moved = player.Do("wait 1.1");
 		string name = Regex.Match(moved, @"\[audio\] (obj\d)").Groups[1].Value;
 		Assert.Contains("iTween", player.Show(name));
