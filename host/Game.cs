@@ -132,7 +132,7 @@ public class Game
 			n = int.Parse(path.Substring(hash + 1));
 			path = path.Substring(0, hash);
 		}
-		List<GameObject> found = Engine.objects.FindAll(o => Matches(o.transform, path));
+		List<GameObject> found = Engine.objects.FindAll(o => o.transform.Matches(path));
 		if (found.Count < n)
 			throw new ArgumentException("no object " + path + (hash >= 0 ? "#" + n : ""));
 		return found[n - 1];
@@ -140,15 +140,7 @@ public class Game
 
 	static bool Exists(string path)
 	{
-		return Engine.objects.Exists(o => Matches(o.transform, path.Split('#')[0]));
-	}
-
-	static bool Matches(Transform t, string path)
-	{
-		int slash = path.LastIndexOf('/');
-		if (slash < 0)
-			return t.name == path;
-		return t.name == path.Substring(slash + 1) && t.parent != null && Matches(t.parent, path.Substring(0, slash));
+		return Engine.objects.Exists(o => o.transform.Matches(path.Split('#')[0]));
 	}
 
 	// What a player would see of the object and its children: one line each.

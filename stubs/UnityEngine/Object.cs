@@ -174,11 +174,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T>();
 		}
 
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			return gameObject.GetComponentInChildren<T>();
-		}
-
 		// What `show` prints of this part; null for a script, whose public fields are printed instead.
 		public virtual string Describe()
 		{

@@ -107,7 +107,7 @@ namespace UnityEngine
 		}
 
 		// True when the name, or the path "a/b" that ends at this object, is the given one.
-		internal bool Matches(string path)
+		public bool Matches(string path)
 		{
 			int slash = path.LastIndexOf('/');
 			if (slash < 0)
