@@ -58,7 +58,7 @@ public class Game
 				Frames((int)Math.Round(float.Parse(w[1], Culture) * 60));
 				break;
 			case "tap":
-				Tap(Find(w[1]));
+				Tap(Find(w[1]), w[1]);
 				break;
 			case "swipe":
 				Input.touch = new Touch { phase = TouchPhase.Moved, position = new Vector2(Screen.width / 2, Screen.height / 2), deltaPosition = new Vector2(float.Parse(w[1], Culture), 0) };
@@ -106,11 +106,18 @@ public class Game
 		}
 	}
 
-	// A touch that begins and ends at the object's screen point.
-	void Tap(GameObject go)
+	// A touch that begins and ends at the object's screen point; a finger reaches only what is on the
+	// screen, and NGUI sends nothing to a hidden widget.
+	void Tap(GameObject go, string name)
 	{
 		Camera camera = Camera.main;
 		Vector3 point = camera != null ? camera.WorldToScreenPoint(go.transform.position) : Vector3.zero;
+		UIWidget widget = go.GetComponent<UIWidget>();
+		if (widget != null ? !widget.enabled : point.x < 0 || point.x > Screen.width || point.y < 0 || point.y > Screen.height)
+		{
+			Engine.Print(name + (widget != null ? " is hidden" : " is off the screen"));
+			return;
+		}
 		Input.touch = new Touch { phase = TouchPhase.Began, position = point };
 		if (go.activeInHierarchy)
 			go.SendMessage("OnMouseDown");

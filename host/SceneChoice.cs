@@ -16,9 +16,9 @@ public static partial class Scenes
 		camera.transform.localPosition = new Vector3(0, 6, -10);
 		camera.AddComponent<Animator>();
 		dianshi game = camera.AddComponent<dianshi>();
-		// The opening clip and each "move" clip end in begin.
+		// The opening clip and each "move" clip end in begin; "move" N carries the camera up to stage N's row.
 		ClipEvent.Add(camera, null, "begin", 1.5f);
-		ClipEvent.Add(camera, "move", "begin", 1.5f);
+		ClipEvent.Add(camera, "move", "begin", 1.5f).step = new Vector3(0, 5, 0);
 		game.dianshi_show = Obj("dianshi_show", null, 0, 12);
 		game.dianshi_show.AddComponent<SpriteRenderer>();
 		game.person = Obj("person", null, 0, -3);
@@ -55,10 +55,12 @@ public static partial class Scenes
 		}
 		game.lizi_2 = Sparkle("lizi_2");
 		game.lizi_3 = Sparkle("lizi_3");
-		game.prefeb = Prefab(Obj("fall"));
-		GameObject ufo = Obj("UFO", null, 5, 10);
+		// The fail animation; its UFO takes the chosen character's sprite when it spawns.
+		GameObject fall = Obj("fall");
+		GameObject ufo = Obj("UFO", fall);
 		ufo.AddComponent<SpriteRenderer>();
 		ufo.AddComponent<feidie>();
+		game.prefeb = Prefab(fall);
 	}
 
 	static GameObject Sparkle(string name)

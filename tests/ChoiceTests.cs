@@ -79,7 +79,7 @@ public class ChoiceTests
 		Assert.True(player.Position(person).y < start.y);
 		Assert.DoesNotContain("-", Pictures(player, 0));
 		player.Do("wait 0.5");
-		Assert.Contains("fall(Clone)", player.Show("fall(Clone)"));
+		Assert.Equal(person.Replace("(Clone)", ""), Sprite(player, "fall(Clone)/UFO"));
 		player.Do("wait 2.1");
 		Assert.Equal(start, player.Position(person));
 		Assert.Equal(0, player.Position("diban1").y, 2);
@@ -102,14 +102,6 @@ public class ChoiceTests
 		Assert.Contains("(inactive)", player.Show("person2"));
 		Assert.Contains("[audio] EndSound", end);
 		Assert.Contains("[scene] mainScene", player.Do("wait 2"));
-	}
-
-	[Fact]
-	public void TheUfoTakesTheCharactersSprite()
-	{
-		Player player = Player.Level("choice", 1);
-		player.Do("wait 0.1");
-		Assert.Equal(Sprite(player, "person"), Sprite(player, "UFO"));
 	}
 
 	[Fact]

@@ -53,6 +53,7 @@ public class MenuTests
 		player.Do("tap LeftBtn", "wait 1");
 		Assert.Equal(0, player.Position("Main Camera").x, 1);
 		Assert.Contains("hidden", player.Show("LeftBtn"));
+		Assert.Equal("LeftBtn is hidden\n", player.Do("tap LeftBtn"));
 	}
 
 	[Fact]
@@ -79,6 +80,8 @@ public class MenuTests
 		// Touch is closed during the preview.
 		player.Do("wait 2");
 		Assert.DoesNotContain("[scene]", player.Do("tap Area1/Ships/Ship1", "wait 6"));
+		// A locked ship is parked below the screen, and another area's ships lie beside it.
+		Assert.Equal("Area1/Ships/Ship3 is off the screen\nArea2/Ships/Ship1 is off the screen\n", player.Do("tap Area1/Ships/Ship3", "tap Area2/Ships/Ship1"));
 		Assert.Contains("[scene] area1", player.Do("tap Area1/Ships/Ship2"));
 		Assert.Equal(2, DataBase.shareData().getStageValue());
 		Assert.Equal(1, DataBase.shareData().getSceneValue());

@@ -32,7 +32,8 @@ public class ParentTests
 		Assert.Contains("[web] load http://www.baidu.com with spinner\n[web] show with toolbar", vote);
 		string closed = player.Do("back");
 		Assert.Equal("[web] close\n", closed);
-		Assert.Contains("[web] show", player.Do("tap VoteBtn"));
+		// Voting again while the view shows keeps one close handler: one back closes it.
+		Assert.Contains("[web] show", player.Do("tap VoteBtn", "tap VoteBtn"));
 		Assert.Single(Regex.Matches(player.Do("back", "wait 0.1"), @"\[web\] close"));
 		Assert.Contains("[scene] mainScene", player.Do("back"));
 	}

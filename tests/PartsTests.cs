@@ -25,7 +25,6 @@ public class PartsTests
 	{
 		new Player().Do("load parent", "wait 0.1");
 		UIViewport viewport = new GameObject("viewport").AddComponent<UIViewport>();
-		viewport.gameObject.AddComponent<Camera>();
 		viewport.topLeft = new GameObject("topLeft").transform;
 		viewport.topLeft.position = new Vector3(-4, 3, 0);
 		viewport.bottomRight = new GameObject("bottomRight").transform;
@@ -34,10 +33,14 @@ public class PartsTests
 		Camera camera = viewport.GetComponent<Camera>();
 		Assert.Equal(new Rect(0.275f, 0.2f, 0.45f, 0.6f).ToString(), camera.rect.ToString());
 		Assert.Equal(0.6f, camera.orthographicSize, 4);
-		viewport.sourceCamera = camera;
-		camera.transform.position = new Vector3(4, 0, -10);
+		// A source camera of size 10 at (2, 1): 36 pixels a unit, the corners at (424, 432) and (712, 216).
+		Camera source = new GameObject("source").AddComponent<Camera>();
+		source.orthographicSize = 10;
+		source.transform.position = new Vector3(2, 1, -10);
+		viewport.sourceCamera = source;
 		Engine.Step();
-		Assert.NotEqual(0.275f, camera.rect.x, 3);
+		Assert.Equal(new Rect(0.33125f, 0.3f, 0.225f, 0.3f).ToString(), camera.rect.ToString());
+		Assert.Equal(0.3f, camera.orthographicSize, 4);
 	}
 
 	[Fact]

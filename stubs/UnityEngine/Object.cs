@@ -93,6 +93,9 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(required.type) == null)
+					AddComponent(required.type);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);
@@ -257,8 +260,11 @@ namespace UnityEngine
 
 	public class RequireComponent : Attribute
 	{
+		internal Type type;
+
 		public RequireComponent(Type type)
 		{
+			this.type = type;
 		}
 	}
 }
