@@ -40,6 +40,10 @@ public class Game
 		{
 			Engine.Print(e.Message);
 		}
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+		{
+			Engine.Print("bad command: " + line);
+		}
 	}
 
 	void Command(string[] w)
@@ -90,7 +94,15 @@ public class Game
 				break;
 			case "load":
 				int index;
-				if (int.TryParse(w[1], out index))
+				bool number = int.TryParse(w[1], out index);
+				if (!number)
+					index = Array.IndexOf(Scenes.Names, w[1]);
+				if (index < 0 || index >= Scenes.Names.Length)
+				{
+					Engine.Print("no scene " + w[1]);
+					break;
+				}
+				if (number)
 					Application.LoadLevel(index);
 				else
 					Application.LoadLevel(w[1]);

@@ -4,7 +4,7 @@ using UnityEngine;
 // The scenes of the build, made in code: each holds what its scripts find, are wired to or load.
 public static partial class Scenes
 {
-	static readonly string[] Names = { "loading", "area1", "area2", "choice", "area4", "parent", "mainScene", "shiping1", "shiping2" };
+	public static readonly string[] Names = { "loading", "area1", "area2", "choice", "area4", "parent", "mainScene", "shiping1", "shiping2" };
 
 	public static string Build(object level)
 	{

@@ -23,4 +23,13 @@ public class StartTests
 		player.Do("load " + scene, "wait 1");
 		Assert.Contains("[scene] mainScene", player.Do("back"));
 	}
+
+	[Fact]
+	public void AMistypedCommandPrintsWhatIsWrongAndChangesNothing()
+	{
+		Player player = new Player();
+		player.Do();
+		Assert.Equal("bad command: tap\nbad command: wait abc\nno scene 99\n", player.Do("tap", "wait abc", "load 99"));
+		Assert.Contains("MoveCamera", player.Do("show Main Camera"));
+	}
 }
