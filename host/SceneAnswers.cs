@@ -62,7 +62,7 @@ public static partial class Scenes
 		ending.gobj_bg2_2 = Hidden("bg2_2", root, UITweener.Style.Once);
 		GameObject cameraScene = Obj("cameraScene", root);
 		ending.gobj_camera = Obj("camera", cameraScene);
-		ending.gobj_camera.AddComponent<Animator>();
+		ending.gobj_camera.AddComponent<Animator>().lengths["Camera_01"] = 1;
 		cameraScene.SetActive(false);
 		ending.gobj_picBox = Hidden("picBox", root, UITweener.Style.Once);
 		ending.gobj_whiteBar = Hidden("whiteBar", root, null);

@@ -475,7 +475,8 @@ public class GameController : MonoBehaviour {
 				}
 				this.nowSelect = 0;
 				this.currentAnswerList[this.nowSelect].GetComponent<UISprite>().enabled = true;
-				canTouch = true;
+				// The first row grows in while the hint demo runs; ShowEnd opens touch after it.
+				canTouch = showSetp > 3;
 			}
 		}
 	}

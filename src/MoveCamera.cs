@@ -64,7 +64,7 @@ public class MoveCamera : MonoBehaviour
 	}
 	public void MoveLeft()
 	{
-		if(indexValue==3)
+		if(indexValue==4)
 		{
 			return;
 		}
@@ -77,7 +77,7 @@ public class MoveCamera : MonoBehaviour
 		// Camera and stars share time and easing so they stay in step.
 		iTween.MoveTo(gameObject,iTween.Hash("x",PositionArray[indexValue-1],"islocal",true,"time",0.8f,"easetype",iTween.EaseType.easeOutBack,"oncomplete","Opentouch"));
 		iTween.MoveTo(Stars.gameObject,iTween.Hash("x",StarsArray[indexValue-1],"islocal",true,"time",0.8f,"easetype",iTween.EaseType.easeOutBack));
-		if(indexValue==3)
+		if(indexValue==4)
 		{
 			RightBtn.GetComponent<UISprite>().enabled = false;
 		}

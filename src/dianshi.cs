@@ -366,7 +366,7 @@ public class dianshi : MonoBehaviour
 	}
 		/// <summary>
 		/// Drops the wrong tile below the character in draw order and starts diban's fall; the same
-		/// stage is then rebuilt.
+		/// stage is then rebuilt, its taps locked until huanyuan puts the tile back.
 		/// </summary>
 		private void xuancuole()
 		{
@@ -377,6 +377,7 @@ public class dianshi : MonoBehaviour
 				curdiban.parent.GetComponent<diban> ().xiac = 1.0f;
 				
 				gotoLevel2 (curlevel2);
+				clicklock = true;
 		}
 	
 	public void bofandonghua(){
@@ -425,6 +426,7 @@ public class dianshi : MonoBehaviour
 		this.person.transform.position = this.person.GetComponent<personInChoice> ().prevpoint;
 		this.person.GetComponent<SpriteRenderer> ().sortingOrder = -8;
 		curdiban.parent.transform.position = curdiban.parent.GetComponent<diban> ().prevpoint;
+		clicklock = false;
 	}
 	// Update is called once per frame
 	void Update ()
@@ -521,8 +523,9 @@ public class personInChoice:MonoBehaviour{
 			// direct is the full offset, so the walk covers it in about one second whatever the
 			// distance.
 			transform.Translate (direct * Time.deltaTime);
-			// Snaps once within 0.4 units, since a frame step can overshoot the exact point.
-			if (Vector3.Distance (transform.position, toPosition) < 0.4f) {
+			// Snaps once within 0.4 units, or once the second is up, since a frame step can
+			// overshoot the exact point.
+			if (Vector3.Distance (transform.position, toPosition) < 0.4f || time >= 1.0f) {
 				time=0.0f;
 				lockcon=true;
 				cc.log(time);

@@ -75,8 +75,8 @@ public class donut : MonoBehaviour
 		
 		tweentrans.style = UITweener.Style.Once ; 
 		tweentrans.duration = 3.0f;
-		tweentrans.from = new Vector3(transform.localRotation.x, transform.localRotation.y, transform.localRotation.z);
-		tweentrans.to = new Vector3(transform.localRotation.x, transform.localRotation.y, transform.localRotation.z + 90f);
+		tweentrans.from = transform.localRotation.eulerAngles;
+		tweentrans.to = transform.localRotation.eulerAngles + new Vector3(0, 0, 90f);
 		
 		tweentPos.style = UITweener.Style.Once ; 
 		tweentPos.duration = 3.0f;

@@ -30,15 +30,18 @@ public class dragBG : UIDragDropItem
 	}
 
 	/// <summary>
-	/// Waits 3 or 4 whole seconds, then replaces the finished meteor with a fresh one on the
-	/// current page. If the strip is mid-slide, no new meteor is made and the old one is
-	/// re-subscribed.
+	/// Waits 3 or 4 whole seconds, and for a slide under way to end, then replaces the finished
+	/// meteor with a fresh one on the current page.
 	/// </summary>
 	private IEnumerator delayMeteor()
 	{
 		int in_TempTime = randomMeteorTime ();
 
 		yield return new WaitForSeconds (in_TempTime);
+		while(in_direction!=0)
+		{
+			yield return null;
+		}
 
 		float fl_TempX;
 		GameObject gobj_TempMeteor;

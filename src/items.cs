@@ -22,8 +22,8 @@ public class items : UIDragDropItem
 	}
 	/// <summary>
 	/// A drop on a matching question snaps the answer onto it, clears both tags so neither can
-	/// match again, and counts the answer. A wrong question or any other surface sends it back to
-	/// its slot origin.
+	/// match again, and counts the answer. A wrong or answered question or any other surface sends
+	/// it back to its slot origin.
 	/// </summary>
 	protected override void OnDragDropRelease(GameObject surface)
 	{
@@ -44,9 +44,8 @@ public class items : UIDragDropItem
 							}
 							transform.parent=surface.transform.parent.transform;
 							transform.localPosition=surface.transform.localPosition;
-							// All-zero components; the intent is to clear any tilt left from
-							// difficulty 1 or 2.
-							transform.localRotation=new Quaternion(0,0,0,0);
+							// Clears any tilt left from difficulty 1 or 2.
+							transform.localRotation=Quaternion.identity;
 							transform.GetComponent<UISprite>().depth=2;
 							// Assumes the question slot's grandparent holds the questions
 							// component.
@@ -68,6 +67,10 @@ public class items : UIDragDropItem
 							PlaySoundByName (this.gameObject.transform.GetComponent<AudioSource> (), "Q/sound/wrong", false);
 						}				
 					}	
+					else
+					{
+						transform.localPosition=Vector3.zero;
+					}
 				} 
 				else 
 				{

@@ -225,9 +225,7 @@ public class questions : MonoBehaviour
 			gobj_Temp.AddComponent<AudioSource>();
 			if(in_difficultyLevel==1)
 			{
-				// Quaternion built from raw components, not Euler angles; (0,0,90,0) is taken as
-				// fixed.
-				gobj_Temp.transform.localRotation=new Quaternion(0,0,90,0);
+				gobj_Temp.transform.localRotation=Quaternion.Euler(0,0,90);
 			}
 			else if(in_difficultyLevel==2)
 			{

@@ -165,8 +165,10 @@ public class shipParent : MonoBehaviour
 
 	private IEnumerator picBox()
 	{
-		// A zero wait still defers to the next frame, after the camera animation has been started.
+		// A zero wait still defers to the next frame, after the camera animation has been started;
+		// the camera then stays until its clip ends.
 		yield return new WaitForSeconds (0f);
+		yield return new WaitForSeconds (gobj_camera.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).length);
 		gobj_camera.SetActive (false);
 		gobj_whiteSq.SetActive (true);
 		gobj_picBox.SetActive (true);

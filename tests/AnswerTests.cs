@@ -48,7 +48,7 @@ public class AnswerTests
 
 	[Theory]
 	[InlineData(1, "rot (0, 0, 0)")]
-	[InlineData(2, "rot (0, 0, 180)")]
+	[InlineData(2, "rot (0, 0, 90)")]
 	[InlineData(3, "TweenRotation [playing Loop]")]
 	public void AnswersStandPlainTurnedOrSpinningByStage(int stage, string look)
 	{
@@ -118,6 +118,15 @@ public class AnswerTests
 		Assert.True(player.Position("meteor").x < start.x);
 	}
 
+	[Fact]
+	public void AMeteorWaitsForASlideUnderWayToEnd()
+	{
+		Player player = Player.Level("4", 1);
+		// The first meteor lands at 2 s and the next comes 3 or 4 s later: slides cover both.
+		player.Do("wait 4.85", "drag Background -40 0", "wait 1", "drag Background 40 0", "wait 1.15");
+		Assert.Contains("TweenPosition [playing", player.Show("meteor"));
+	}
+
 	[Theory]
 	[InlineData(1, "", true)]
 	[InlineData(3, "Stage4=3", false)]
@@ -152,8 +161,12 @@ public class AnswerTests
 		Assert.Contains("TweenAlpha", player.Show("Background"));
 		int kind = int.Parse(Regex.Match(player.Show("shipParent"), @"spaceship_(\d) \|").Groups[1].Value);
 		Assert.DoesNotContain("(inactive)", player.Show("bg2_" + kind));
-		ending += player.Do("wait 2.5");
-		Assert.Contains("state Camera_01", player.Show("camera"));
+		// The camera stays while its clip plays, then the picture shows.
+		ending += player.Do("wait 1.6");
+		string camera = player.Show("camera");
+		Assert.Contains("state Camera_01", camera);
+		Assert.DoesNotContain("(inactive)", camera);
+		Assert.Contains("(inactive)", player.Do("wait 0.9", "show camera"));
 		Assert.DoesNotContain("(inactive)", player.Show("picBox") + player.Show("whiteBar4") + player.Show("camera2"));
 		ending += player.Do("wait 2");
 		Assert.Contains("[audio] BGM BG2", ending);

@@ -78,6 +78,8 @@ public class ChoiceTests
 		player.Do("wait 0.5");
 		Assert.True(player.Position(person).y < start.y);
 		Assert.DoesNotContain("-", Pictures(player, 0));
+		// Taps wait until the tile is back.
+		Assert.DoesNotContain("[audio] click", player.Do("tap tile1_1", "tap tile3_1"));
 		player.Do("wait 0.5");
 		Assert.Equal(person.Replace("(Clone)", ""), Sprite(player, "fall(Clone)/UFO"));
 		player.Do("wait 2.1");

@@ -33,7 +33,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void ArrowsAndSwipesPanOneAreaWithinAreasOneToThree()
+	public void ArrowsAndSwipesPanOneAreaWithinTheFourAreas()
 	{
 		Player player = new Player();
 		player.Do("wait 8", "swipe 30", "wait 1");
@@ -45,11 +45,13 @@ public class MenuTests
 		player.Do("swipe -15", "wait 1");
 		Assert.Equal(18, player.Position("Main Camera").x, 1);
 		player.Do("swipe -30", "wait 1", "swipe -30", "wait 1");
-		Assert.Equal(36, player.Position("Main Camera").x, 1);
+		Assert.Equal(54, player.Position("Main Camera").x, 1);
+		Assert.Equal(28, player.Position("Stars").x, 1);
 		Assert.Contains("hidden", player.Show("RightBtn"));
 		// A second pan does not start while one is under way: touch is closed.
 		player.Do("swipe 30", "swipe 30", "wait 1");
-		Assert.Equal(18, player.Position("Main Camera").x, 1);
+		Assert.Equal(36, player.Position("Main Camera").x, 1);
+		player.Do("swipe 30", "wait 1");
 		player.Do("tap LeftBtn", "wait 1");
 		Assert.Equal(0, player.Position("Main Camera").x, 1);
 		Assert.Contains("hidden", player.Show("LeftBtn"));
@@ -130,6 +132,9 @@ public class MenuTests
 		player.Do("wait 4");
 		Assert.Contains("CanTouch=True", player.Show("Main Camera"));
 		Assert.InRange(player.Position("Area4/Ships/Ship2").y, -0.1f, 0.3f);
+		// Area 4 is the last: a swipe on does nothing.
+		Assert.DoesNotContain("[exception]", player.Do("swipe -30", "wait 1"));
+		Assert.Equal(54, player.Position("Main Camera").x, 1);
 		Assert.DoesNotContain("[scene]", player.Do("tap Area4/Ships/Ship3", "wait 0.5"));
 		Assert.Contains("[scene] area4", player.Do("tap Area4/Ships/Ship2"));
 		Assert.Equal(2, DataBase.shareData().getStageValue());

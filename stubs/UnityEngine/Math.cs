@@ -94,6 +94,11 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
+		public static Quaternion Euler(float x, float y, float z)
+		{
+			return Euler(new Vector3(x, y, z));
+		}
+
 		public static Quaternion Euler(Vector3 euler)
 		{
 			double a = euler.z * Math.PI / 360;

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's parts: the orthographic Camera, AudioSource and AudioClip (printing what
-// plays), Animator (parameters and the state last played), SpriteRenderer, Sprite, Texture2D,
-// Rigidbody2D, BoxCollider2D and Physics2D.Raycast on the colliders' boxes. Nothing is drawn or heard.
+// plays), Animator (parameters, the state last played and its length), SpriteRenderer, Sprite,
+// Texture2D, Rigidbody2D, BoxCollider2D and Physics2D.Raycast on the colliders' boxes. Nothing is drawn
+// or heard.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -104,6 +105,7 @@ namespace UnityEngine
 	{
 		internal Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public string state;
+		public Dictionary<string, float> lengths = new Dictionary<string, float>();
 
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
@@ -125,10 +127,23 @@ namespace UnityEngine
 			state = stateName;
 		}
 
+		// The length of the state last played, as the scene's clip sets it.
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			float length;
+			lengths.TryGetValue(state ?? "", out length);
+			return new AnimatorStateInfo { length = length };
+		}
+
 		public override string Describe()
 		{
 			return string.Join(" ", parameters.Select(p => p.Key + "=" + p.Value)) + (state != null ? " state " + state : "");
 		}
+	}
+
+	public struct AnimatorStateInfo
+	{
+		public float length;
 	}
 
 	public class Texture2D : Object
