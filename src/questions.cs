@@ -263,7 +263,7 @@ public class questions : MonoBehaviour
 			gobj_Temp.AddComponent<AudioSource>();
 			if(in_difficultyLevel==1)
 			{
-				gobj_Temp.transform.localRotation=new Quaternion(0,0,90,0);
+				gobj_Temp.transform.localRotation=Quaternion.Euler(0,0,90);
 			}
 			else if(in_difficultyLevel==2)
 			{
