@@ -97,7 +97,7 @@ public class dianshi : MonoBehaviour
 	/// <summary>
 	/// Six stages by three picture names, filled by gotoLevel and read by gotoLevel2.
 	/// </summary>
-	string[,] leve1Arr = new string[6, 3];
+	string[,] levelArr = new string[6, 3];
 	void Start()
 	{
 	
@@ -140,7 +140,7 @@ public class dianshi : MonoBehaviour
 
 	int curlevel2 = -1;
 	/// <summary>
-	/// Fills leve1Arr for level 1 (random pick per row), 2 or 3 (fixed trios in shuffled column
+	/// Fills levelArr for level 1 (random pick per row), 2 or 3 (fixed trios in shuffled column
 	/// order). Any other value leaves the table empty.
 	/// </summary>
 	void gotoLevel(int num)
@@ -156,9 +156,9 @@ public class dianshi : MonoBehaviour
 				
 								// Each row holds one name from each list, so the three pictures in
 								// a stage always come from different lists.
-								leve1Arr [j, random [0]] = feichuanArr [Random.Range (0, feichuanArr.Length)];
-								leve1Arr [j, random [1]] = huojianArr [Random.Range (0, huojianArr.Length)];
-								leve1Arr [j, random [2]] = xingqiuArr [Random.Range (0, xingqiuArr.Length)];
+								levelArr [j, random [0]] = feichuanArr [Random.Range (0, feichuanArr.Length)];
+								levelArr [j, random [1]] = huojianArr [Random.Range (0, huojianArr.Length)];
+								levelArr [j, random [2]] = xingqiuArr [Random.Range (0, xingqiuArr.Length)];
 						}
 				}
 
@@ -166,78 +166,78 @@ public class dianshi : MonoBehaviour
 			int[] random = new int[3]{0,1,2};
 			random=cc.randomSort(random);
 
-			leve1Arr [0, random [0]] = feichuanArr [0];
-			leve1Arr [0, random [1]] = feichuanArr [4];
-			leve1Arr [0, random [2]] = feichuanArr [5];
+			levelArr [0, random [0]] = feichuanArr [0];
+			levelArr [0, random [1]] = feichuanArr [4];
+			levelArr [0, random [2]] = feichuanArr [5];
 
 			random=cc.randomSort(random);
 
-			leve1Arr [1, random [0]] = feichuanArr [0];
-			leve1Arr [1, random [1]] = feichuanArr [2];
-			leve1Arr [1, random [2]] = feichuanArr [3];
+			levelArr [1, random [0]] = feichuanArr [0];
+			levelArr [1, random [1]] = feichuanArr [2];
+			levelArr [1, random [2]] = feichuanArr [3];
 
 			random=cc.randomSort(random);
 
-			leve1Arr [2, random [0]] = feichuanArr [6];
-			leve1Arr [2, random [1]] = feichuanArr [7];
-			leve1Arr [2, random [2]] = feichuanArr [8];
+			levelArr [2, random [0]] = feichuanArr [6];
+			levelArr [2, random [1]] = feichuanArr [7];
+			levelArr [2, random [2]] = feichuanArr [8];
 
 			random=cc.randomSort(random);
 
-			leve1Arr [3, random [0]] = huojianArr [0];
-			leve1Arr [3, random [1]] = huojianArr [1];
-			leve1Arr [3, random [2]] = huojianArr [2];
+			levelArr [3, random [0]] = huojianArr [0];
+			levelArr [3, random [1]] = huojianArr [1];
+			levelArr [3, random [2]] = huojianArr [2];
 
-			random=cc.randomSort(random);
-			
-			leve1Arr [4, random [0]] = huojianArr [3];
-			leve1Arr [4, random [1]] = huojianArr [4];
-			leve1Arr [4, random [2]] = huojianArr [5];
-			
 			random=cc.randomSort(random);
 			
-			leve1Arr [5, random [0]] = xingqiuArr [4];
-			leve1Arr [5, random [1]] = xingqiuArr [9];
-			leve1Arr [5, random [2]] = xingqiuArr [10];
+			levelArr [4, random [0]] = huojianArr [3];
+			levelArr [4, random [1]] = huojianArr [4];
+			levelArr [4, random [2]] = huojianArr [5];
+			
+			random=cc.randomSort(random);
+			
+			levelArr [5, random [0]] = xingqiuArr [4];
+			levelArr [5, random [1]] = xingqiuArr [9];
+			levelArr [5, random [2]] = xingqiuArr [10];
 				}
 
 		if (curlevel == 3) {
 						int[] random = new int[3]{0,1,2};
 						random=cc.randomSort(random);
 						
-						leve1Arr [0, random [0]] = feichuanArr [9];
-						leve1Arr [0, random [1]] = feichuanArr [10];
-						leve1Arr [0, random [2]] = feichuanArr [11];
+						levelArr [0, random [0]] = feichuanArr [9];
+						levelArr [0, random [1]] = feichuanArr [10];
+						levelArr [0, random [2]] = feichuanArr [11];
 						
 						random=cc.randomSort(random);
 						
-						leve1Arr [1, random [0]] = huojianArr [6];
-						leve1Arr [1, random [1]] = huojianArr [7];
-						leve1Arr [1, random [2]] = huojianArr [8];
+						levelArr [1, random [0]] = huojianArr [6];
+						levelArr [1, random [1]] = huojianArr [7];
+						levelArr [1, random [2]] = huojianArr [8];
 						
 						random=cc.randomSort(random);
 						
-						leve1Arr [2, random [0]] = huojianArr [9];
-						leve1Arr [2, random [1]] = huojianArr [10];
-						leve1Arr [2, random [2]] = huojianArr [11];
+						levelArr [2, random [0]] = huojianArr [9];
+						levelArr [2, random [1]] = huojianArr [10];
+						levelArr [2, random [2]] = huojianArr [11];
 						
 						random=cc.randomSort(random);
 						
-						leve1Arr [3, random [0]] = xingqiuArr [0];
-						leve1Arr [3, random [1]] = xingqiuArr [1];
-						leve1Arr [3, random [2]] = xingqiuArr [2];
+						levelArr [3, random [0]] = xingqiuArr [0];
+						levelArr [3, random [1]] = xingqiuArr [1];
+						levelArr [3, random [2]] = xingqiuArr [2];
 						
 						random=cc.randomSort(random);
 						
-						leve1Arr [4, random [0]] = xingqiuArr [5];
-						leve1Arr [4, random [1]] = xingqiuArr [6];
-						leve1Arr [4, random [2]] = xingqiuArr [7];
+						levelArr [4, random [0]] = xingqiuArr [5];
+						levelArr [4, random [1]] = xingqiuArr [6];
+						levelArr [4, random [2]] = xingqiuArr [7];
 						
 						random=cc.randomSort(random);
 						
-						leve1Arr [5, random [0]] = xingqiuArr [3];
-						leve1Arr [5, random [1]] = xingqiuArr [11];
-						leve1Arr [5, random [2]] = xingqiuArr [12];
+						levelArr [5, random [0]] = xingqiuArr [3];
+						levelArr [5, random [1]] = xingqiuArr [11];
+						levelArr [5, random [2]] = xingqiuArr [12];
 				}
 		}
 
@@ -266,9 +266,9 @@ public class dianshi : MonoBehaviour
 	void gotoLevel2(int num)
 	{
 		curlevel2 = num;
-		Texture2D texture2D = (Texture2D)Resources.Load ("game/" + leve1Arr [curlevel2, 0], typeof(Texture2D));
-		Texture2D texture2D2 = (Texture2D)Resources.Load ("game/" + leve1Arr [curlevel2, 1], typeof(Texture2D));
-		Texture2D texture2D3 = (Texture2D)Resources.Load ("game/" + leve1Arr [curlevel2, 2], typeof(Texture2D));
+		Texture2D texture2D = (Texture2D)Resources.Load ("game/" + levelArr [curlevel2, 0], typeof(Texture2D));
+		Texture2D texture2D2 = (Texture2D)Resources.Load ("game/" + levelArr [curlevel2, 1], typeof(Texture2D));
+		Texture2D texture2D3 = (Texture2D)Resources.Load ("game/" + levelArr [curlevel2, 2], typeof(Texture2D));
 		Texture2D[] textureArr = new Texture2D[3]{texture2D, texture2D2, texture2D3};
 		// After shuffling, rightnum picks which of the three shown pictures is correct, and tile
 		// group k gets selectNum k, so a tap matches when its group shows textureArr[rightnum].
