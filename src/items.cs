@@ -6,7 +6,6 @@ using UnityEngine;
 public class items : UIDragDropItem  
 {
 	public int in_AnswerTag;
-	GameObject gobj_Temp;
 
 	public void init()
 	{

@@ -22,9 +22,8 @@ public class spaceship : MonoBehaviour
 	private void RandomSpaceship()
 	{
 		// Integer overload, so only 0, 1 or 2 are possible and every case is covered.
-		int in_Temp = Random.Range (0, 3);
-		in_spaceshipType = in_Temp;
-		switch (in_Temp) 
+		in_spaceshipType = Random.Range (0, 3);
+		switch (in_spaceshipType) 
 		{
 			case 0:
 				gobj_spaceship_0.SetActive (true);
